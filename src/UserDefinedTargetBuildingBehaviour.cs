@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty subclass so the Vuforia behaviour can be added as a component; all logic is inherited.
+/// </summary>
+public class UserDefinedTargetBuildingBehaviour : UserDefinedTargetBuildingAbstractBehaviour
+{
+}
