@@ -33,6 +33,8 @@ public class Scene
             Pterodactyl("ptero" + set, set);
             Triceratops("tric" + set, set);
         }
+        // suonobaseRex starts its clip again every frame, so it sits outside the T-rex card, whose
+        // loss would silence it for one frame only.
         Set(Add("rexSound", root, typeof(AudioSource), typeof(suonobaseRex)).GetComponent<suonobaseRex>(), "song", Clip("rexTheme"));
 
         foreach (string video in new[] { "video", "video2" })

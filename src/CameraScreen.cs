@@ -5,6 +5,7 @@ using System.Collections;
 /// Sits on the AR camera: a camera button takes a screenshot of the AR view without the hints, an
 /// info button shows or hides the info panel, and shekeraLoLo starts and ends the continuous shake.
 /// </summary>
+[RequireComponent(typeof(shakeplusguitezture))]
 public class CameraScreen : MonoBehaviour
 {
 	#region PUBLIC_MEMBER_VARIABLES

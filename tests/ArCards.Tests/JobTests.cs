@@ -28,9 +28,9 @@ public class JobTests
     {
         Scene s = new Scene();
         GameObject rexmesh = s.objects[card + ".rexmesh"], fumo = s.objects[card + ".fumo"];
-        Assert.False(fumo.activeSelf);
+        Assert.False(fumo.activeInHierarchy);
         s.Run("found " + card);
-        Assert.True(fumo.activeSelf && fumo.particleEmitter.emit && s.objects[card].audio.isPlaying);
+        Assert.True(fumo.activeInHierarchy && fumo.particleEmitter.emit && s.objects[card].audio.isPlaying);
         Assert.False(rexmesh.renderer.enabled);
         Assert.True(s.objects["camera"].GetComponent<shakeplusguitezture>().enabled);
         s.Frames(4.4f);
@@ -75,7 +75,7 @@ public class JobTests
         s.Run("lost " + card);
         s.Frames(4);
         Assert.DoesNotContain(Player.Log, l => l.Contains("plays"));
-        Assert.False(fumo.activeSelf || rexmesh.renderer.enabled || s.objects[card].audio.isPlaying);
+        Assert.False(fumo.activeInHierarchy || rexmesh.renderer.enabled || s.objects[card].audio.isPlaying);
         Assert.Null(s.objects[card + ".rex"].animation.playing);
     }
 
@@ -184,12 +184,12 @@ public class JobTests
             foreach (string e in "UrloL G2 G3 Vibration RoarThreat".Split(' ')) s.Run("event trex.rexSmall " + e);
             Assert.Contains("trex.rexSmall plays roarLong (volume 1)", Player.Log);
             Assert.Contains("trex.rexSmall plays grunt1 (volume 0.2)", Player.Log);
-            Assert.False(s.objects["trex.rexSmall"].activeSelf);
+            Assert.False(s.objects["trex.rexSmall"].activeInHierarchy);
             Assert.True(TapIt());
             s.Run("event trex.rexBig G3");
             Assert.Contains("trex.rexBig plays grunt1 (volume 1)", Player.Log);
             s.Run("event trex.rexBig RoarThreat");
-            Assert.False(s.objects["trex.rexBig"].activeSelf);
+            Assert.False(s.objects["trex.rexBig"].activeInHierarchy);
         }
 
         Vector3 at = rex.transform.position;
