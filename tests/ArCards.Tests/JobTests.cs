@@ -432,6 +432,12 @@ public class JobTests
             Near(target.position, camera.TransformPoint(new Vector3(0, 0, 30)));
             s.Run("lost collo");
         }
+        // TARGET: the footsteps shake the camera, and each pose still moves it, give or take the shake.
+        s.Run("found bigrex");
+        s.Run("pose bigrex 0 0 10");
+        Assert.InRange(camera.localPosition.y, -10.75f, -9.25f);
+        s.Run("pose bigrex 0 0 20");
+        Assert.InRange(camera.localPosition.y, -15.75f, -14.25f);
         QCARManagerImpl.WorldCenter = QCARManagerImpl.WorldCenterMode.CAMERA;
     }
 
