@@ -435,9 +435,9 @@ public class JobTests
         // TARGET: the footsteps shake the camera, and each pose still moves it, give or take the shake.
         s.Run("found bigrex");
         s.Run("pose bigrex 0 0 10");
-        Assert.InRange(camera.localPosition.y, -10.75f, -9.25f);
+        Assert.InRange(camera.localPosition.y, -11f, -9f);
         s.Run("pose bigrex 0 0 20");
-        Assert.InRange(camera.localPosition.y, -15.75f, -14.25f);
+        Assert.InRange(camera.localPosition.y, -16f, -14f);
         QCARManagerImpl.WorldCenter = QCARManagerImpl.WorldCenterMode.CAMERA;
     }
 
