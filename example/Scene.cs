@@ -33,8 +33,8 @@ public class Scene
             Pterodactyl("ptero" + set, set);
             Triceratops("tric" + set, set);
         }
-        // suonobaseRex starts its clip again every frame, so it sits outside the T-rex card, whose
-        // loss would silence it for one frame only.
+        // suonobaseRex starts its clip again whenever it is not playing, so it sits outside the
+        // T-rex card, whose loss would silence it for one frame only.
         Set(Add("rexSound", root, typeof(AudioSource), typeof(suonobaseRex)).GetComponent<suonobaseRex>(), "song", Clip("rexTheme"));
 
         foreach (string video in new[] { "video", "video2" })
@@ -262,7 +262,7 @@ public class Scene
         List<string> parts = new List<string> { g.activeInHierarchy ? "active" : "inactive" };
         if (g.renderer) parts.Add(g.renderer.enabled ? "shown" : "hidden");
         parts.Add("at " + g.transform.position + " turned " + g.transform.rotation);
-        if (g.audio && g.audio.isPlaying) parts.Add("sound " + g.audio.clip.name + (g.audio.loop ? " (loop)" : ""));
+        if (g.audio && g.audio.isPlaying) parts.Add("sound " + g.audio.clip.name + (g.audio.loop ? " (loop)" : "") + " at " + g.audio.time.ToString("0.##") + " s");
         if (g.animation && g.animation.playing != null) parts.Add("animation " + g.animation.playing + " (+" + g.animation.queued.Count + " queued)");
         Animator animator = g.GetComponent<Animator>();
         if (animator) parts.Add("animator " + (animator.enabled ? "on" : "off") + (animator.state == "" ? "" : " in " + animator.state));

@@ -221,7 +221,9 @@ public class BigBigRexEventTracker1 : MonoBehaviour, ITrackableEventHandler
         if (newStatus == TrackableBehaviour.Status.DETECTED ||
             newStatus == TrackableBehaviour.Status.TRACKED)
         {
-            OnTrackingFound();
+            // DETECTED then TRACKED is one find: the walk-in starts only once.
+            if (_tracked == false)
+                OnTrackingFound();
         }
         else
         {

@@ -6,6 +6,7 @@ public class suonobaseRex : MonoBehaviour {
 	public AudioClip song; // mette qualsiasi suono al posto di AudioClip, è la variabile.
 	// Update is called once per frame
 	void Update () {
+		if (audio.isPlaying) return; // suona già: non ripartire dall'inizio
 		audio.volume = 1f;
 		audio.pitch = 1f;
 		audio.loop = true;

@@ -38,6 +38,9 @@ namespace UnityEngine
             playing = false;
         }
 
+        /// <summary>The play position in seconds.</summary>
+        public float time { get { return isPlaying ? (Time.time - started) % clip.length : 0; } }
+
         /// <summary>Until Stop, or until the clip's length has passed where it does not loop.</summary>
         public bool isPlaying { get { return playing && clip && gameObject.activeInHierarchy && (loop || Time.time - started < clip.length); } }
     }

@@ -177,7 +177,11 @@ public class JobTests
         foreach (string e in "passoRex roarbigevent roarhighevent biteSound".Split(' ')) s.Run("event " + card + ".rex " + e);
         foreach (string clip in "step roarBig roarHigh bite".Split(' '))
             Assert.Contains(card + ".rex plays " + clip + " (volume 1)", Player.Log);
-        Assert.True(s.objects["rexSound"].audio.isPlaying && s.objects["rexSound"].audio.loop);
+        AudioSource theme = s.objects["rexSound"].audio;
+        float played = theme.time;
+        s.Frames(0.1f);
+        Assert.True(theme.isPlaying && theme.loop);
+        Near(0.1f, (theme.time - played + 1) % 1);
 
         if (set == "")
         {
