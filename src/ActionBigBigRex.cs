@@ -45,7 +45,6 @@ public class ActionBigBigRex : MonoBehaviour
 	}
 	
 	public void Passo() {
-		Vector3 shakeOffset = new Vector3(2f, 0.5f, 1f);
 		// The shake is started here and only ended by vibrationUrlo, so an animation that calls
 		// Passo must later call vibrationUrlo.
 		CameraScreen.shekeraLoLo(true);
