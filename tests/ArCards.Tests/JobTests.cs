@@ -130,7 +130,7 @@ public class JobTests
         Assert.Contains(card + ".collo trigger idle", Player.Log);
         s.Run("tap");
         Assert.DoesNotContain(card + ".collo trigger start", Player.Log);
-        s.Frames(0.02f);
+        s.Frames(Player.FrameTime);
         Assert.Contains(card + ".collo trigger start", Player.Log);
 
         foreach (string e in "roar roarWakeUp mangiaSound".Split(' ')) s.Run("event " + card + ".collo " + e);
@@ -168,7 +168,7 @@ public class JobTests
         Near(new Vector3(2.2f, 0, 0), rex.transform.position);
         s.Run("state " + card + ".rex runfast run=0.5");
         Near(new Vector3(8.2f, 0, 6), rex.transform.position);
-        s.Frames(0.02f);
+        s.Frames(Player.FrameTime);
         Assert.True(TapIt());
         s.Run("tap");
         s.Run("state " + card + ".rex run3 run=0.1");
@@ -254,7 +254,7 @@ public class JobTests
             s.Frames(0.1f);
             Assert.False(TapIt());
             s.Run("state " + ptero + " idle");
-            s.Frames(0.02f);
+            s.Frames(Player.FrameTime);
             Assert.True(TapIt());
         }
         Assert.Contains(ptero + " plays wings (volume 1)", Player.Log);
@@ -309,11 +309,11 @@ public class JobTests
         Assert.Equal(1, Count("camera starts shaking"));
 
         CameraScreen.shekeraLoLo(true);
-        s.Frames(0.02f);
+        s.Frames(Player.FrameTime);
         for (int i = 0; i < 30; i++)
         {
             Vector3 before = camera.position;
-            s.Frames(0.02f);
+            s.Frames(Player.FrameTime);
             Assert.NotEqual(before, camera.position);
             Assert.True(Math.Abs(camera.position.x) <= 2 && Math.Abs(camera.position.y) <= 0.5f && Math.Abs(camera.position.z) <= 10);
         }
@@ -355,7 +355,7 @@ public class JobTests
         float released = info.scrollPosition.y, highest = released;
         for (int i = 0; i < 40; i++)
         {
-            s.Frames(0.02f);
+            s.Frames(Player.FrameTime);
             highest = Math.Max(highest, info.scrollPosition.y);
         }
         Assert.True(highest > released && info.scrollPosition.y < highest);
