@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md, through the example's scene and the host's events, as the
+// One test for each thing the app does, through the example's scene and the host's events, as the
 // example runs them; the X1 classes ride along as the second set of cards.
 using System;
 using System.Linq;
@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class AppTests
 {
     static int Count(string line) { return Player.Log.Count(l => l == line); }
     static bool Printed(string line) { return Player.Log.Contains(line); }
