@@ -27,7 +27,7 @@ public class ActionRaptor : MonoBehaviour {
 		audio.loop = false;
 		audio.clip = wof;
 		audio.Play();
-		// Counts across all instances and is never reset here, so it grows for the whole session.
+		// Counts across all instances; RaptorEventTracker resets it when the card is lost.
 		wofnum++;
 	}
 	

@@ -67,7 +67,7 @@ public class ActionTriceratopo : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Three vibrations 0.5 s apart with one screen shake call at the start; started by name, so
+	/// Three vibrations 0.5 s apart, ending the continuous shake first; started by name, so
 	/// renaming vibr breaks Vibration.
 	/// </summary>
 	public IEnumerator vibr(){

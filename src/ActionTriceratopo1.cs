@@ -65,7 +65,7 @@ public class ActionTriceratopo1 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Three vibrations 0.5 s apart with one screen shake call at the start; renaming vibr breaks
+	/// Three vibrations 0.5 s apart, ending the continuous shake first; renaming vibr breaks
 	/// Vibration.
 	/// </summary>
 	public IEnumerator vibr(){

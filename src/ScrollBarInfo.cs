@@ -45,7 +45,7 @@ public class ScrollBarInfo : MonoBehaviour {
 
 		// Calculate row size
 		rowSize.x = Screen.width * .8f;
-		// The row is twice as tall as the screen is wide. On a 1080-wide screen each row is 864 by
+		// The row is twice as tall as it is wide. On a 1080-wide screen each row is 864 by
 		// 1728, and the content height is numRows times that.
 		rowSize.y = Screen.width * 1.6f;
 
