@@ -54,51 +54,51 @@ public class Scene
 
     void BigRex(string card, string set)
     {
-        GameObject target = Card(card, T("BigBigRexEventTracker" + set));
-        GameObject rex = Add(card + ".rex", target, typeof(Animation), typeof(AudioSource), T("ActionBigBigRex" + set));
+        GameObject target = Card(card, Script("BigBigRexEventTracker" + set));
+        GameObject rex = Add(card + ".rex", target, typeof(Animation), typeof(AudioSource), Script("ActionBigBigRex" + set));
         GameObject rexmesh = Add(card + ".rexmesh", rex, typeof(MeshRenderer), typeof(Collider));
         GameObject fumo = Add(card + ".fumo", target, typeof(ParticleEmitter), typeof(MeshRenderer));
         GameObject steps = Add(card + ".steps", target, typeof(AudioSource));
-        Set(target.GetComponent(T("BigBigRexEventTracker" + set)), "rex", rex, "rexmesh", rexmesh, "fumo", fumo,
+        Set(target.GetComponent(Script("BigBigRexEventTracker" + set)), "rex", rex, "rexmesh", rexmesh, "fumo", fumo,
             "clip", Clip("step"), "clip1", Clip("grunt"), "Audio1", target.audio, "Audio2", steps.audio);
-        Set(rex.GetComponent(T("ActionBigBigRex" + set)), "rex", rex, "a", target.audio, "fumowwewewe", fumo,
+        Set(rex.GetComponent(Script("ActionBigBigRex" + set)), "rex", rex, "a", target.audio, "fumowwewewe", fumo,
             "urloLungo", Clip("roarLong"), "urloMedio", Clip("roarMedium"), "urloPiccolo", Clip("roarShort"),
             "passo", Clip("step"), "g1", Clip("grunt1"), "g2", Clip("grunt2"), "g3", Clip("grunt3"));
     }
 
     void Raptor(string card, string set)
     {
-        GameObject target = Card(card, T("RaptorEventTracker" + set));
-        GameObject raptor = Add(card + ".raptor", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), T("ActionRaptor" + set));
+        GameObject target = Card(card, Script("RaptorEventTracker" + set));
+        GameObject raptor = Add(card + ".raptor", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), Script("ActionRaptor" + set));
         GameObject palla = Add(card + ".palla", target, typeof(Animation), typeof(MeshRenderer));
         palla.animation.clip = new AnimationClip("pallaVeloci", 1.2f);
-        GameObject bistecca = Add(card + ".bistecca", target, typeof(MeshRenderer), typeof(AudioSource), T("tonfoSaundBistecca" + set));
-        Set(target.GetComponent(T("RaptorEventTracker" + set)), "raptor", raptor, "palla", palla, "bistecca", bistecca,
+        GameObject bistecca = Add(card + ".bistecca", target, typeof(MeshRenderer), typeof(AudioSource), Script("tonfoSaundBistecca" + set));
+        Set(target.GetComponent(Script("RaptorEventTracker" + set)), "raptor", raptor, "palla", palla, "bistecca", bistecca,
             "anim", raptor.GetComponent<Animator>());
-        Set(raptor.GetComponent(T("ActionRaptor" + set)), "raptor", raptor, "wof", Clip("wof"), "eat", Clip("eat"),
+        Set(raptor.GetComponent(Script("ActionRaptor" + set)), "raptor", raptor, "wof", Clip("wof"), "eat", Clip("eat"),
             "roar", Clip("roar"), "smell", Clip("smell"));
-        Set(bistecca.GetComponent(T("tonfoSaundBistecca" + set)), "tonfo", Clip("thud"));
+        Set(bistecca.GetComponent(Script("tonfoSaundBistecca" + set)), "tonfo", Clip("thud"));
     }
 
     void LongNeck(string card, string set)
     {
-        GameObject target = Card(card, T("ColloLungoEventTracker" + set));
-        GameObject collo = Add(card + ".collo", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), T("ColloLungoAction" + set));
+        GameObject target = Card(card, Script("ColloLungoEventTracker" + set));
+        GameObject collo = Add(card + ".collo", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), Script("ColloLungoAction" + set));
         GameObject voice = Add(card + ".voice", collo, typeof(AudioSource));
-        Set(target.GetComponent(T("ColloLungoEventTracker" + set)), "colloLungo", collo, "anim", collo.GetComponent<Animator>());
-        Set(collo.GetComponent(T("ColloLungoAction" + set)), "collo", collo, "a", voice.audio,
+        Set(target.GetComponent(Script("ColloLungoEventTracker" + set)), "colloLungo", collo, "anim", collo.GetComponent<Animator>());
+        Set(collo.GetComponent(Script("ColloLungoAction" + set)), "collo", collo, "a", voice.audio,
             "roarSound", Clip("roar"), "urloWakeUp", Clip("wakeUp"), "mangia", Clip("eating"));
     }
 
     void Rex(string card, string set)
     {
-        GameObject target = Card(card, T("RexEventTracker" + set));
-        GameObject rex = Add(card + ".rex", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), T("animationmanagertrex" + set));
-        GameObject stego = Add(card + ".stego", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), T("stegoAnimationManager" + set));
-        Set(target.GetComponent(T("RexEventTracker" + set)), "rex", rex, "anim", rex.GetComponent<Animator>());
-        Set(rex.GetComponent(T("animationmanagertrex" + set)), "rex", rex, "roarhigh", Clip("roarHigh"),
+        GameObject target = Card(card, Script("RexEventTracker" + set));
+        GameObject rex = Add(card + ".rex", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), Script("animationmanagertrex" + set));
+        GameObject stego = Add(card + ".stego", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), Script("stegoAnimationManager" + set));
+        Set(target.GetComponent(Script("RexEventTracker" + set)), "rex", rex, "anim", rex.GetComponent<Animator>());
+        Set(rex.GetComponent(Script("animationmanagertrex" + set)), "rex", rex, "roarhigh", Clip("roarHigh"),
             "roarbig", Clip("roarBig"), "morso", Clip("bite"), "passo", Clip("step"));
-        Set(stego.GetComponent(T("stegoAnimationManager" + set)), "stego", stego, "roar", Clip("stegoRoar"), "passo", Clip("stegoStep"));
+        Set(stego.GetComponent(Script("stegoAnimationManager" + set)), "stego", stego, "roar", Clip("stegoRoar"), "passo", Clip("stegoStep"));
         if (set != "") return;
         GameObject rexSmall = Add(card + ".rexSmall", target, typeof(MeshRenderer), typeof(ActionTrexSmall));
         GameObject rexBig = Add(card + ".rexBig", target, typeof(MeshRenderer), typeof(AudioSource), typeof(ActionTrexHigh));
@@ -109,19 +109,19 @@ public class Scene
 
     void Pterodactyl(string card, string set)
     {
-        GameObject target = Card(card, T("VolatileEventTracker" + set));
-        GameObject vola = Add(card + ".ptero", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), T("managerAnimation" + set));
-        Set(target.GetComponent(T("VolatileEventTracker" + set)), "vola", vola, "anim", vola.GetComponent<Animator>());
-        Set(vola.GetComponent(T("managerAnimation" + set)), "vola", vola, "roar", Clip("pteroRoar"), "fly", Clip("wings"), "roarBig", Clip("pteroRoarBig"));
+        GameObject target = Card(card, Script("VolatileEventTracker" + set));
+        GameObject vola = Add(card + ".ptero", target, typeof(Animator), typeof(AudioSource), typeof(MeshRenderer), Script("managerAnimation" + set));
+        Set(target.GetComponent(Script("VolatileEventTracker" + set)), "vola", vola, "anim", vola.GetComponent<Animator>());
+        Set(vola.GetComponent(Script("managerAnimation" + set)), "vola", vola, "roar", Clip("pteroRoar"), "fly", Clip("wings"), "roarBig", Clip("pteroRoarBig"));
     }
 
     void Triceratops(string card, string set)
     {
-        GameObject target = Card(card, T("TriceratopoEventTracker" + set));
-        GameObject tric = Add(card + ".tric", target, typeof(Animation), typeof(MeshRenderer), T("ActionTriceratopo" + set));
+        GameObject target = Card(card, Script("TriceratopoEventTracker" + set));
+        GameObject tric = Add(card + ".tric", target, typeof(Animation), typeof(MeshRenderer), Script("ActionTriceratopo" + set));
         tric.animation.clip = new AnimationClip("charge", 4);
-        Set(target.GetComponent(T("TriceratopoEventTracker" + set)), "tric", tric, "vetro", new Texture2D("brokenGlass"));
-        Set(tric.GetComponent(T("ActionTriceratopo" + set)), "tric", tric, "glassEffect", Clip("glass"),
+        Set(target.GetComponent(Script("TriceratopoEventTracker" + set)), "tric", tric, "vetro", new Texture2D("brokenGlass"));
+        Set(tric.GetComponent(Script("ActionTriceratopo" + set)), "tric", tric, "glassEffect", Clip("glass"),
             "urlo1", Clip("roar1"), "urlo2", Clip("roar2"), "urlo3", Clip("roar3"));
     }
 
@@ -145,7 +145,7 @@ public class Scene
     }
 
     /// <summary>A script of src/ by name, for the second set of cards (the X1 classes).</summary>
-    static Type T(string name) { return typeof(TrackablePoseSync).Assembly.GetType(name); }
+    static Type Script(string name) { return typeof(TrackablePoseSync).Assembly.GetType(name); }
 
     static AudioClip Clip(string name) { return new AudioClip(name, 1); }
 
@@ -178,7 +178,7 @@ public class Scene
         return new Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(0, dy), deltaTime = Player.FrameTime };
     }
 
-    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
     /// <summary>Runs one event and the frames after it; an unknown command or name is said and skipped.</summary>
     public void Run(string line)
@@ -212,23 +212,23 @@ public class Scene
                 Player.Frame();
                 break;
             case "tap":
-                float x = w.Length > 2 ? F(w[1]) : Screen.width / 2, y = w.Length > 2 ? F(w[2]) : Screen.height / 2;
+                float x = w.Length > 2 ? Number(w[1]) : Screen.width / 2, y = w.Length > 2 ? Number(w[2]) : Screen.height / 2;
                 Touches(Touch(TouchPhase.Began, x, y, 0), Touch(TouchPhase.Ended, x, y, 0));
                 break;
             case "drag":
             case "flick":
-                float dy = F(w[3]);
-                Touches(Touch(TouchPhase.Began, F(w[1]), F(w[2]), 0), Touch(TouchPhase.Moved, F(w[1]), F(w[2]) + dy, dy),
-                        Touch(TouchPhase.Ended, F(w[1]), F(w[2]) + dy, w[0] == "flick" ? dy : 0));
+                float dy = Number(w[3]);
+                Touches(Touch(TouchPhase.Began, Number(w[1]), Number(w[2]), 0), Touch(TouchPhase.Moved, Number(w[1]), Number(w[2]) + dy, dy),
+                        Touch(TouchPhase.Ended, Number(w[1]), Number(w[2]) + dy, w[0] == "flick" ? dy : 0));
                 break;
             case "wait":
-                Frames(F(w[1]));
+                Frames(Number(w[1]));
                 break;
             case "state":
                 Animator animator = g.GetComponent<Animator>();
                 animator.state = string.Join(" ", w.Skip(2).TakeWhile(x => !x.Contains("=")));
                 foreach (string curve in w.Skip(2).Where(x => x.Contains("=")))
-                    animator.SetFloat(curve.Split('=')[0], F(curve.Split('=')[1]));
+                    animator.SetFloat(curve.Split('=')[0], Number(curve.Split('=')[1]));
                 Player.Frame();
                 break;
             case "event":
@@ -236,8 +236,8 @@ public class Scene
                 Player.Frame();
                 break;
             case "pose":
-                QCARManagerImpl.PoseData pose = new QCARManagerImpl.PoseData { position = new Vector3(F(w[2]), F(w[3]), F(w[4])) };
-                pose.orientation = w.Length > 7 ? Quaternion.Euler(F(w[5]), F(w[6]), F(w[7])) : Quaternion.identity;
+                QCARManagerImpl.PoseData pose = new QCARManagerImpl.PoseData { position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])) };
+                pose.orientation = w.Length > 7 ? Quaternion.Euler(Number(w[5]), Number(w[6]), Number(w[7])) : Quaternion.identity;
                 QCARManagerImpl.UpdatePose(g.GetComponent<TrackableBehaviour>(), pose);
                 Player.Frame();
                 break;
